@@ -159,6 +159,8 @@ public class jCar : MonoBehaviour
 				col.sidewaysFriction = fric;
 			}
 		}
+		// Metres that one rpm of the driven wheels rolls in a second.
+		rpmtodist = 2.0f * Mathf.PI * wheels[wheelDriveBack ? 2 : 0].col.radius / 60.0f;
 		// Added to the existing centre of mass, not replacing it.
 		rigidbody.centerOfMass += shiftCentre;
 		audioSource = (AudioSource)GetComponent(typeof(AudioSource));
