@@ -71,8 +71,9 @@ namespace UnityEngine {
 				}
 			}
 			if (Time.timeScale > 0) {
-				Time.time += Time.fixedDeltaTime * Time.timeScale;
-				Time.timeSinceLevelLoad += Time.fixedDeltaTime * Time.timeScale;
+				float step = Time.fixedDeltaTime * Time.timeScale;
+				Time.time += step;
+				Time.timeSinceLevelLoad += step;
 				foreach (MonoBehaviour script in scripts)
 					Send(script, "FixedUpdate");
 			}
