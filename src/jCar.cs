@@ -159,8 +159,9 @@ public class jCar : MonoBehaviour
 				col.sidewaysFriction = fric;
 			}
 		}
-		// Metres that one rpm of the driven wheels rolls in a second.
-		rpmtodist = 2.0f * Mathf.PI * wheels[wheelDriveBack ? 2 : 0].col.radius / 60.0f;
+		// Metres that one rpm of the driven wheels rolls in a second. Their rpm is averaged, so with
+		// both axles driven the radius is the harmonic mean of the front and back ones.
+		rpmtodist = 2.0f * Mathf.PI / 60.0f / (wheelDriveFront && wheelDriveBack ? (1 / wheels[0].col.radius + 1 / wheels[2].col.radius) / 2 : 1 / wheels[wheelDriveBack ? 2 : 0].col.radius);
 		// Added to the existing centre of mass, not replacing it.
 		rigidbody.centerOfMass += shiftCentre;
 		audioSource = (AudioSource)GetComponent(typeof(AudioSource));
@@ -331,7 +332,8 @@ public class jCar : MonoBehaviour
 			rpm = rpm / motorizedWheels;
 		}
 		
-		totaldist += rpm * rpmtodist * delta;
+		// Reversing adds to the distance too.
+		totaldist += Mathf.Abs(rpm) * rpmtodist * delta;
 		
 		// Absolute value, so reverse also raises engine rpm; capped at 5500.
 		motorRPM = 0.95f * motorRPM + 0.05f * Mathf.Abs(rpm * gears[currentGear]);

@@ -178,5 +178,20 @@ public class CarTests : Play {
 		SpinWheels(60);
 		Frames(50);
 		Assert.Equal(2 * Math.PI * car.wheelRadius, car.TotalDistance, 2);
+		SpinWheels(-60);
+		Frames(50);
+		Assert.Equal(4 * Math.PI * car.wheelRadius, car.TotalDistance, 2);
+		
+		// Both axles of a tractor roll 2π m a second on radii of 1 and 2.
+		Start("scene1");
+		car.isTractor = true;
+		car.wheelDrive = JWheelDrive.All;
+		car.FrontWheelRadius = 1;
+		car.BackWheelRadius = 2;
+		Frames(1);
+		wheels[0].rpm = wheels[1].rpm = 60;
+		wheels[2].rpm = wheels[3].rpm = 30;
+		Frames(50);
+		Assert.Equal(2 * Math.PI, car.TotalDistance, 2);
 	}
 }
