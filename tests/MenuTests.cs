@@ -148,5 +148,10 @@ public class MenuTests : Play {
 		Assert.Equal(1, PlayerPrefs.GetInt("sahne9"));
 		Assert.True(Finishes("scene10", new Vector3(0, 0.5f, 5000)));
 		Assert.DoesNotContain(Engine.prefs.Keys, key => key.StartsWith("sahne"));
+		// No level follows the last one: its next button loads nothing and the panel stays.
+		Tap(480, 280);
+		Frames(1);
+		Assert.Equal("scene10", Application.loadedLevelName);
+		Assert.True(Drew("guiSkin9"));
 	}
 }

@@ -49,9 +49,13 @@ namespace UnityEngine {
 		public static int loadedLevel;
 		public static string loadedLevelName;
 
-		// The level replaces the scene at the end of the frame.
+		// The level replaces the scene at the end of the frame. An index past the build order is
+		// logged and loads nothing, as in the engine.
 		public static void LoadLevel(int index) {
-			Engine.pendingLevel = levels[index];
+			if (index < levels.Length)
+				Engine.pendingLevel = levels[index];
+			else
+				Debug.Log("Level " + index + " is not in the build order");
 		}
 
 		public static void LoadLevel(string name) {
