@@ -161,7 +161,8 @@ public class jCar : MonoBehaviour
 		}
 		// Metres that one rpm of the driven wheels rolls in a second. Their rpm is averaged, so with
 		// both axles driven the radius is the harmonic mean of the front and back ones.
-		rpmtodist = 2.0f * Mathf.PI / 60.0f / (wheelDriveFront && wheelDriveBack ? (1 / wheels[0].col.radius + 1 / wheels[2].col.radius) / 2 : 1 / wheels[wheelDriveBack ? 2 : 0].col.radius);
+		float driveRadius = wheelDriveFront && wheelDriveBack ? 2 / (1 / wheels[0].col.radius + 1 / wheels[2].col.radius) : wheels[wheelDriveBack ? 2 : 0].col.radius;
+		rpmtodist = 2.0f * Mathf.PI * driveRadius / 60.0f;
 		// Added to the existing centre of mass, not replacing it.
 		rigidbody.centerOfMass += shiftCentre;
 		audioSource = (AudioSource)GetComponent(typeof(AudioSource));
